@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Drawing;
-using System.Data.SqlServerCe;
 using System.Threading;
 using System.Data.SQLite;
 namespace MIVIREL

@@ -29,6 +29,75 @@ namespace MIVIREL
         }
     }
 
+    /// <summary>
+    /// 主菜单: one button per screen. Each screen is shown modally, so closing it returns here.
+    /// </summary>
+    public partial class TFormOfMenu : Form
+    {
+        public TFormOfMenu()
+        {
+            InitializeComponent();
+        }
+
+        private void ShowScreen(Form frm)
+        {
+            frm.ShowDialog();
+            frm.Dispose();
+        }
+
+        private void ShowCXSale(int whichModal)
+        {
+            TFormOfCXSale frmCXSale = new TFormOfCXSale();
+            frmCXSale.WhichModal = whichModal;
+            ShowScreen(frmCXSale);
+        }
+
+        private void gradientButton1_Click(object sender, EventArgs e)
+        {
+            ShowScreen(new TFormOfBoss());
+        }
+
+        private void gradientButton2_Click(object sender, EventArgs e)
+        {
+            ShowScreen(new TFormOfMaster());
+        }
+
+        private void gradientButton3_Click(object sender, EventArgs e)
+        {
+            ShowCXSale(910);
+        }
+
+        private void gradientButton4_Click(object sender, EventArgs e)
+        {
+            ShowCXSale(920);
+        }
+
+        private void gradientButton5_Click(object sender, EventArgs e)
+        {
+            ShowCXSale(930);
+        }
+
+        private void gradientButton6_Click(object sender, EventArgs e)
+        {
+            ShowScreen(new TFormOfLXSale());
+        }
+
+        private void gradientButton7_Click(object sender, EventArgs e)
+        {
+            ShowScreen(new TFormOfLiSame());
+        }
+
+        private void gradientButton8_Click(object sender, EventArgs e)
+        {
+            ShowScreen(new TFormOfSameData());
+        }
+
+        private void gradientButton9_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+    }
+
     public class Mutex
     {
         const int ERROR_ALREADY_EXISTS = 183;

@@ -260,7 +260,7 @@ namespace System.Data.SQLite
         public static String GetConnectionString()
         {
             //创建链接字符串前目录
-            String dataSource = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\" + USEDABASE;
+            String dataSource = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName), USEDABASE);
 
             connectionString = String.Format("Data Source =\"{0}\"", dataSource);
 

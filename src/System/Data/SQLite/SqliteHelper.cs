@@ -54,12 +54,11 @@ namespace System.Data.SQLite
         /// </summary>
         public static void CloseSqlConnection()
         {
-            // Disposes the shared instance itself. commonConn keeps pointing at it, since nothing
-            // here replaces it with a new connection.
+            // Closes the shared instance without disposing it, so the next helper call opens it
+            // again, for example on a database file that was replaced meanwhile.
             if ((commonConn != null) && (commonConn.State != ConnectionState.Closed))
             {
                 commonConn.Close();
-                commonConn.Dispose();
             }
         }
 
@@ -278,8 +277,8 @@ namespace System.Data.SQLite
         public static string GetConnectionString()
         {
             // The database file is expected beside the executing assembly. For example, a
-            // directory D gives D\AGT_MAIN.db.
-            string dataBaseFile = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\" + USEDABASE;
+            // directory D gives D/AGT_MAIN.db.
+            string dataBaseFile = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName), USEDABASE);
             // The quotes keep a path with spaces in one Data Source value. The second format
             // argument is not used by the format string.
             string connStr = string.Format("Data Source =\"{0}\"", dataBaseFile, "");

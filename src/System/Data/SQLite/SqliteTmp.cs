@@ -85,16 +85,16 @@ namespace System.Data.SQLite
             }
 
             /// <summary>
-            /// 关闭并释放数据库连接
+            /// 关闭数据库连接
             /// </summary>
             public static void CloseSqlConnection()
             {
-                // The connection is only closed and disposed when it is not already closed. A
-                // connection that is already closed is left as it is.
+                // The connection is only closed, not disposed, when it is not already closed, so
+                // the next operation opens it again. A connection that is already closed is left
+                // as it is.
                 if (commonConn != null && commonConn.State != ConnectionState.Closed)
                 {
                     commonConn.Close();
-                    commonConn.Dispose();
                     
                 }
                 
@@ -348,11 +348,11 @@ namespace System.Data.SQLite
             {
                 //连接字符串
                
-                string dbPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\" + USEDABASE;
+                string dbPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName), USEDABASE);
 
                 // The path is quoted so a directory containing spaces stays one value. For
-                // example, with the directory "\Program Files\Scan", the result is Data Source
-                // ="\Program Files\Scan\AGT_MAIN.db.bak".
+                // example, with the directory "/Program Files/Scan", the result is Data Source
+                // ="/Program Files/Scan/AGT_MAIN.db.bak".
                 string strConnect = string.Format("Data Source =\"{0}\"", dbPath);
 
                 // The string is rebuilt and cached on every call. ClearConnectionString only

@@ -1,0 +1,79 @@
+-- The local store of the terminal. The build makes AGT_MAIN.db beside the exe from this file,
+-- and the POS server puts the same tables into the offline package it serves.
+CREATE TABLE IF NOT EXISTS CJQ_DIANBUDAN (
+    DBID INTEGER PRIMARY KEY AUTOINCREMENT,
+    DBDDANCODE TEXT,
+    DBDGOODID TEXT,
+    DBDBARCODE TEXT,
+    DBDCOUNT REAL,
+    DBDPRICE REAL,
+    DBDMONEY REAL,
+    AddInfo1 TEXT,
+    AddInfo2 TEXT,
+    AddInfo3 TEXT,
+    AddInfo8 TEXT
+);
+CREATE TABLE IF NOT EXISTS CJQ_CUXIAOTABLE (
+    CXID INTEGER PRIMARY KEY AUTOINCREMENT,
+    CXBARCODE TEXT,
+    CXAddField1 TEXT,
+    CXAddField2 TEXT,
+    CXAddField3 TEXT,
+    CXAddField4 TEXT,
+    CXAddField5 TEXT,
+    CXOptFlag INTEGER
+);
+CREATE TABLE IF NOT EXISTS CJQ_SALETABLE (
+    LXID INTEGER PRIMARY KEY AUTOINCREMENT,
+    GBARCODE TEXT,
+    CURRCOUNT REAL,
+    CURRPRICE REAL,
+    CURRMONEY REAL,
+    CURRDANCODE TEXT,
+    LXORDERNUM INTEGER,
+    CURRDATE TEXT
+);
+CREATE TABLE IF NOT EXISTS CJQ_GOODLIST (
+    GID INTEGER,
+    GSui REAL,
+    GBarcode TEXT,
+    GNameX TEXT,
+    GNameJian TEXT,
+    GPrice REAL,
+    GSalePrice REAL,
+    GHuiPrice REAL,
+    GPiPrice REAL,
+    GRuler TEXT,
+    GType TEXT,
+    GProduct TEXT,
+    RTypeName TEXT,
+    UName TEXT,
+    UShiName TEXT,
+    UShiRate REAL,
+    GUpdateTime TEXT
+);
+CREATE TABLE IF NOT EXISTS CJQ_UNITLIST (
+    UNumCode TEXT,
+    UName TEXT,
+    USHINAME TEXT,
+    USHIRATE TEXT
+);
+CREATE TABLE IF NOT EXISTS CJQ_GOODTYPELIST (
+    RTypeName TEXT,
+    RTypeCode TEXT,
+    SSui TEXT,
+    RLILU TEXT
+);
+CREATE TABLE IF NOT EXISTS CJQ_CUSTOMLIST (
+    TNumCode TEXT,
+    TName TEXT,
+    TNameJian TEXT,
+    TPerson TEXT,
+    TAddress TEXT,
+    TCardNum TEXT,
+    TCurrentMoney TEXT
+);
+CREATE TABLE IF NOT EXISTS SYSMAINUPDATE (
+    UpdateTime TEXT,
+    DBID INTEGER PRIMARY KEY AUTOINCREMENT
+);
