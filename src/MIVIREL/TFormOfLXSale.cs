@@ -321,7 +321,7 @@ namespace MIVIREL
                 item = new ListViewItem(columns);
                 listview.Items.Add(item);
                 columns[0] = "商品简称";
-                columns[1] = mydr["GYiNameJian"].ToString();
+                columns[1] = mydr["GNameJian"].ToString();
                 item = new ListViewItem(columns);
                 listview.Items.Add(item);
                 columns[0] = "分类";
@@ -603,9 +603,28 @@ namespace MIVIREL
 
         }
 
+        /// <summary>
+        /// Lists the current order's lines and their total, as the boss reports show theirs.
+        /// </summary>
         private void gradientButton1_Click(object sender, EventArgs e)
         {
-
+            string SQLStr = "Select GBARCODE,CURRCOUNT,CURRPRICE,CURRMONEY From CJQ_SALETABLE Where CURRDANCODE=@DanCode Order By LXID";
+            SQLiteDataReader sdr = SqliteHelper.ExecuteReader(SQLStr, new SQLiteParameter[] { new SQLiteParameter("@DanCode", CurrGetDanCode) });
+            string tmp = "";
+            double SumMoney = 0;
+            while (sdr.Read())
+            {
+                tmp = tmp + sdr["GBARCODE"].ToString() + "    " + sdr["CURRCOUNT"].ToString() + "    " + String.Format("{0:0.00}", sdr["CURRPRICE"])
+                    + "    " + String.Format("{0:0.00}", sdr["CURRMONEY"]) + "\r\n";
+                SumMoney += Convert.ToDouble(sdr["CURRMONEY"]);
+            }
+            sdr.Close();
+            if (tmp.Length < 1)
+            {
+                MessageBox.Show("无数据可显示");
+                return;
+            }
+            MessageBox.Show("条码    数量    单价    金额\r\n" + tmp + "合计：" + String.Format("{0:0.00}", SumMoney));
         }
 
         private void TFormOfLXSale_KeyDown(object sender, KeyEventArgs e)

@@ -335,7 +335,7 @@ namespace MIVIREL
 		private int CreateBasicGoodList()
 		{
 			string sql="Select Count(*) From MS_GOODLIST Where GUpdateTime>'" + SqlText(RemLastTime) + "'";
-			string sql2="Select GID,GSui,GBarcode,GNameX,GNameJian,GPrice,GSalePrice,GHuiPrice,GPiPrice,GRuler,GType,GProduct,RTypeName,UName,UShiName,ISNULL(UShiRate,0) as UShiRate From MS_VIEW_GOODLISTINFO Where GUpdateTime>'" + SqlText(RemLastTime) + "'";
+			string sql2="Select GID,GSui,GBarcode,GNameX,GNameJian,GPrice,GSalePrice,GHuiPrice,GPiPrice,GRuler,GType,GProduct,RTypeName,UName,UShiName,ISNULL(UShiRate,0) as UShiRate,GUpdateTime From MS_VIEW_GOODLISTINFO Where GUpdateTime>'" + SqlText(RemLastTime) + "'";
 			int iCount=0;
 			string[] strSQL=new string[1];
 			string[] Reslt=new string[1];
@@ -388,7 +388,7 @@ namespace MIVIREL
 						System.Data.SQLite.SqliteHelper.ExecuteNonQuery(sqlDel,null);
 						// Numeric columns go through SqlNumber so they are stored as numbers when
 						// parseable, while text columns are always quoted.
-						sqlIns="Insert Into CJQ_GOODLIST(GID,GSui,GBarcode,GNameX,GNameJian,GPrice,GSalePrice,GHuiPrice,GPiPrice,GRuler,GType,GProduct,RTypeName,UName,UShiName,UShiRate)Values(" + 
+						sqlIns="Insert Into CJQ_GOODLIST(GID,GSui,GBarcode,GNameX,GNameJian,GPrice,GSalePrice,GHuiPrice,GPiPrice,GRuler,GType,GProduct,RTypeName,UName,UShiName,UShiRate,GUpdateTime)Values(" + 
 							SqlNumber(DtRw["GID"].ToString()) + "," + 
 							SqlNumber(DtRw["GSui"].ToString()) + ",'"  + 							
 							SqlText(DtRw["GBarcode"].ToString()) + "','"  + 							
@@ -404,8 +404,9 @@ namespace MIVIREL
 							SqlText(DtRw["RTypeName"].ToString()) + "','"  + 							
 							SqlText(DtRw["UName"].ToString()) + "','"  + 							
 							SqlText(DtRw["UShiName"].ToString()) + "',"  + 							
-							SqlNumber(DtRw["UShiRate"].ToString()) + 
-							")";
+							SqlNumber(DtRw["UShiRate"].ToString()) + ",'" + 
+							SqlText(DtRw["GUpdateTime"].ToString()) + 
+							"')";
 												
 						try
 						{
@@ -492,8 +493,32 @@ namespace MIVIREL
 			return false;
 		}
 
+		/// <summary>
+		/// Downloads units, categories, then the customers and goods changed since RemLastTime,
+		/// stopping at the first failure. On success the time the download started becomes the new
+		/// last update time.
+		/// </summary>
 		private void gradientButton1_Click(object sender, System.EventArgs e)
 		{
+			string StartTime=string.Format("{0:yyyy-MM-dd HH:mm:ss}",DateTime.Now);
+			if(CreateBasicUnitList()!=1 || CreateBasicGoodTypeList()!=1 || CreateBasicCustomList()!=1)
+			{
+				return;
+			}
+			int iGoods=CreateBasicGoodList();
+			if(iGoods<0)
+			{
+				return;
+			}
+			if(iGoods>1)
+			{
+				MessageBox.Show("商品更新数量为" + iGoods.ToString() + "，超过2000，请用同步离线包下载");
+				return;
+			}
+			System.Data.SQLite.SqliteHelper.ExecuteNonQuery("Insert Into SYSMAINUPDATE(UpdateTime)Values(@UpdateTime)",
+				new System.Data.SQLite.SQLiteParameter[] { new System.Data.SQLite.SQLiteParameter("@UpdateTime",StartTime) });
+			RemLastTime=StartTime;
+			label1.Text="最后更新时间：" + RemLastTime;
 		}
 
 		/// <summary> 
