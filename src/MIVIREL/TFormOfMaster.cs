@@ -546,7 +546,7 @@ namespace MIVIREL
                         // DBDMONEY is recomputed from the updated count and price. For example, a
                         // count of 3 plus 2 at price 1.50 gives 5 and 7.50.
                         sqlstr = "Update CJQ_DIANBUDAN Set DBDCOUNT=DBDCOUNT+" + SqlNumber(textBox4.Text) + " ,DBDPRICE=" + DianBuPrice +
-                             ",DBDMONEY=DBDCOUNT*DBDPRICE Where AddInfo8='" + SqlText(CurrDanMemo) + "' And DBDBARCODE='" + SqlText(textBox2.Text.Trim()) + "'";
+                             ",DBDMONEY=(DBDCOUNT+" + SqlNumber(textBox4.Text) + ")*" + DianBuPrice + " Where AddInfo8='" + SqlText(CurrDanMemo) + "' And DBDBARCODE='" + SqlText(textBox2.Text.Trim()) + "'";
                         SqliteHelper.ExecuteNonQuery(sqlstr, null);
                         CurrGoodCount = (Convert.ToSingle(CurrGoodCount) + Convert.ToSingle(textBox4.Text.Trim())).ToString();
                         // The on-screen running totals are kept in memory rather than reread. For
@@ -567,7 +567,7 @@ namespace MIVIREL
                 if (sr1 != null && sr1.Read())
                 {
                     sqlstr = "Update CJQ_DIANBUDAN Set DBDCOUNT=DBDCOUNT+" + SqlNumber(textBox4.Text) + " ,DBDPRICE=" + DianBuPrice +
-                            ",DBDMONEY=DBDCOUNT*DBDPRICE Where DBDDANCODE='" + SqlText(CurrDanCode) + "' And DBDBARCODE='" + SqlText(textBox2.Text.Trim()) + "'";
+                            ",DBDMONEY=(DBDCOUNT+" + SqlNumber(textBox4.Text) + ")*" + DianBuPrice + " Where DBDDANCODE='" + SqlText(CurrDanCode) + "' And DBDBARCODE='" + SqlText(textBox2.Text.Trim()) + "'";
                 }
                 else
                 {
