@@ -109,7 +109,7 @@ namespace MIVIREL
                 {
                     // The delegate is built once and reused for every scan. A scan resets
                     // scanCount so that timer1_Tick_1 does not turn the trigger off while scans
-                    // keep arriving.
+                    // keep arriving. The scan is then handled as a typed barcode with Enter.
                     action = delegate(string barcode)
                     {
                         if (isScaning)
@@ -117,7 +117,7 @@ namespace MIVIREL
                             scanCount = 0;
                         }
                         this.textBox2.Text = barcode;
-                        GetInfoByBarcode(barcode);
+                        textBox2_KeyPress(this.textBox2, new KeyPressEventArgs((char)13));
                     };
                 }
                 // Controls may only be touched on the UI thread, so the barcode is marshalled with
