@@ -344,9 +344,8 @@ namespace MIVIREL
                 columns[1] = mydr["GUpdateTime"].ToString();
                 item = new ListViewItem(columns);
                 listview.Items.Add(item);
-                // BarcodeInfo keeps the barcode of the last product found, and Save writes lines
-                // under it; it is cleared before each lookup, so lines saved after a failed lookup
-                // have an empty barcode.
+                // BarcodeInfo keeps the barcode of the last product found; Save writes lines under
+                // the barcode in the box, which is this one or the placeholder 99999999.
                 BarcodeInfo = mydr["GBarcode"].ToString();
 
 
@@ -374,6 +373,7 @@ namespace MIVIREL
         private void gradientButton2_Click(object sender, EventArgs e)
         {
             if (textBarcode.TextLength < 1) textBarcode.Text = "99999999";
+            BarcodeInfo = textBarcode.Text.Trim();
             if (textBox21.Text.Length < 1)
             {
                 AppConfig.PlayWarning3();
