@@ -90,7 +90,7 @@ namespace Urovo
             while (true)
             {
                 // Opening waits for a writer; each writer's lines are read until it closes.
-                using (StreamReader reader = new StreamReader(fifo, Encoding.ASCII))
+                using (StreamReader reader = new StreamReader(new FileStream(fifo, FileMode.Open, FileAccess.Read, FileShare.ReadWrite), Encoding.ASCII))
                 {
                     string line;
                     while ((line = reader.ReadLine()) != null)
