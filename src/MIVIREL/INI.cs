@@ -67,7 +67,7 @@ namespace MIVIREL
                 if (eq > 0 && string.Equals(line.Substring(0, eq).Trim(), key, StringComparison.OrdinalIgnoreCase))
                 {
                     lines[i] = key + "=" + value;
-                    File.WriteAllLines(file, lines.ToArray(), Encoding.UTF8);
+                    File.WriteAllLines(file, lines.ToArray(), new UTF8Encoding(false));
                     return;
                 }
             }
@@ -77,7 +77,7 @@ namespace MIVIREL
                 insertAt = lines.Count;
             }
             lines.Insert(insertAt, key + "=" + value);
-            File.WriteAllLines(file, lines.ToArray(), Encoding.UTF8);
+            File.WriteAllLines(file, lines.ToArray(), new UTF8Encoding(false));
         }
     }
 }

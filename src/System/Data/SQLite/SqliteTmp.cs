@@ -351,8 +351,8 @@ namespace System.Data.SQLite
                 string dbPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName), USEDABASE);
 
                 // The path is quoted so a directory containing spaces stays one value. For
-                // example, with the directory "/Program Files/Scan", the result is Data Source
-                // ="/Program Files/Scan/AGT_MAIN.db.bak".
+                // example, with the directory "\Program Files\Scan", the result is Data Source
+                // ="\Program Files\Scan\AGT_MAIN.db.bak".
                 string strConnect = string.Format("Data Source =\"{0}\"", dbPath);
 
                 // The string is rebuilt and cached on every call. ClearConnectionString only
