@@ -68,11 +68,6 @@ namespace MIVIREL.Tests
             return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
         }
 
-        public static void Set(object owner, string field, object value)
-        {
-            owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(owner, value);
-        }
-
         private static void Raise(Control control, string method, EventArgs e)
         {
             try

@@ -18,7 +18,12 @@ namespace MIVIREL.Tests
             try
             {
                 string lockFile = Path.Combine(Environment.GetEnvironmentVariable("TMPDIR") ?? "/tmp", "coredll-mutex-MIVIREL");
-                Ui.WaitFor(() => Process.Start("flock", "-n \"" + lockFile + "\" true").WaitForExitCode() == 1);
+                Ui.WaitFor(() =>
+                {
+                    Process held = Process.Start("flock", "-n \"" + lockFile + "\" true");
+                    held.WaitForExit();
+                    return held.ExitCode == 1;
+                });
                 Assert.False(first.HasExited);
                 using (Dialogs dialogs = new Dialogs())
                 {
@@ -55,15 +60,6 @@ namespace MIVIREL.Tests
                 Ui.Tap(menu, "gradientButton9");
                 Assert.True(menu.IsDisposed || !menu.Visible);
             }
-        }
-    }
-
-    internal static class ProcessExtensions
-    {
-        public static int WaitForExitCode(this Process process)
-        {
-            process.WaitForExit();
-            return process.ExitCode;
         }
     }
 }
