@@ -109,6 +109,7 @@ namespace MIVIREL.Tests
             SqliteBasic.ExecuteNonQuery("Create Table If Not Exists Scans(Barcode TEXT)", null);
             SqliteBasic.ClearDataBase(new[] { "Scans" }, null);
             SqliteBasic.ExecuteNonQuery("Insert Into Scans Values(@Barcode)", new[] { new SQLiteParameter("@Barcode", "6901234567890") });
+            SqliteBasic.CloseSqlConnection();
             SqliteBasic.ExecuteNonQuery("Insert Into Scans Values('6902345678901')", null);
             SqliteBasic.ClearDataBase(new[] { "Scans" }, new[] { "Barcode='6901234567890'" });
             DataSet scans = SqliteBasic.GetDataSet(new[] { "Select Barcode From Scans" }, new[] { "Scans" });

@@ -47,7 +47,6 @@ namespace System.Data.SQLite
             if (commonConn != null && commonConn.State != ConnectionState.Closed)
             {
                 commonConn.Close();
-                commonConn.Dispose();
             }
         }
         
