@@ -46,7 +46,7 @@ namespace EVTANEX
         /// <param name="DeviceNum"></param>
         /// <returns></returns>
         [DllImport(DLL_SDK)]
-        static extern bool zp_bt_search(char[,] Name_Array, ulong[] Addr_Array, ref Int32 DeviceNum);
+        static extern bool zp_bt_search([In, Out] char[,] Name_Array, ulong[] Addr_Array, ref Int32 DeviceNum);
         /// <summary>
         /// 打开蓝牙设备
         /// </summary>

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace PDADemo
 {
 	/// <summary>
-	/// Owner-drawn button that stretches an image over the clip rectangle and draws its Text on
+	/// Owner-drawn button that stretches an image over the control and draws its Text on
 	/// top.
 	/// </summary>
 	public class ImageButton : Control
@@ -56,9 +56,10 @@ namespace PDADemo
 				attributes.SetColorKey(Color.Magenta, Color.Magenta);
 				if (pressed)
 				{
+					// Pressed, the image is drawn one pixel down and to the right.
 					e.Graphics.DrawImage(
 						backgroundImage, 
-						e.ClipRectangle,  
+						new Rectangle(1, 1, this.ClientSize.Width, this.ClientSize.Height),  
 						0, 0, backgroundImage.Width, backgroundImage.Height, 
 						GraphicsUnit.Pixel, attributes);					
 				}
@@ -66,13 +67,14 @@ namespace PDADemo
 				{
 					e.Graphics.DrawImage(
 						backgroundImage, 
-						e.ClipRectangle,  
+						this.ClientRectangle,  
 						0, 0, backgroundImage.Width, backgroundImage.Height, 
 						GraphicsUnit.Pixel, attributes);
 				}
 			}	
 			
-			// Text uses the same dark brush as the background fill, drawn at the top-left corner.
+			// Text is drawn in the fore colour at the top-left corner.
+			brush.Color = this.ForeColor;
 			e.Graphics.DrawString(this.Text,this.Font,brush,0,0);
 			brush.Dispose();
 			

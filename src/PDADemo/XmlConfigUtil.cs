@@ -161,12 +161,12 @@ namespace PDADemo
             }
             if (current.HasChildNodes) //如果选中节点有子节点
             {
-                var nodevalues = new string[current.ChildNodes.Count];
-                for (int i = 0; i < current.ChildNodes.Count; i++)
+                // Comment nodes are children too; they are left out, so only the values come back.
+                XmlNodeList children = current.SelectNodes("node()[not(self::comment())]");
+                var nodevalues = new string[children.Count];
+                for (int i = 0; i < children.Count; i++)
                 {
-                    // Comment nodes also count as children, so their text shows up in the array
-                    // alongside the element values.
-                    nodevalues[i] = current.ChildNodes[i].InnerText;
+                    nodevalues[i] = children[i].InnerText;
                 }
                 return nodevalues; //返回找到的节点数据
             }

@@ -30,6 +30,7 @@ namespace MIVIREL.Tests
                 XmlConfigUtil reread = new XmlConfigUtil(file);
                 Assert.Equal("A-17", reread.GetXmlConfig("SysSet.GunSn"));
                 Assert.Equal(new[] { "COM2" }, reread.GetXmlConfigs("Printer"));
+                Assert.Equal(new[] { "", "A-17", "", "" }, reread.GetXmlConfigs("SysSet"));
 
                 File.WriteAllText(file, "<Config><appSettings><add key=\"Server\" value=\"one\" /></appSettings></Config>");
                 XmlConfigUtil settings = new XmlConfigUtil(file);
