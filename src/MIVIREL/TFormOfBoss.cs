@@ -76,11 +76,10 @@ namespace MIVIREL
             }
             if (this.comboBox2.SelectedIndex == 7)
             {
-                // Takes the year and month from the date 30 days back and the day from today. For
-                // example, on the 15th with 30 days back falling in the previous month, the range
-                // is that month's 15th.
-                string StrYearMon_Prev = System.String.Format("{0:yyyyMMdd}", System.DateTime.Now.Date.AddDays(-30));
-                StrYearMon_Prev = StrYearMon_Prev.Substring(0, 4) + "-" + StrYearMon_Prev.Substring(4, 2) + "-" + System.String.Format("{0:dd}", System.DateTime.Now);
+                // The same day of the previous month; on the 29th to the 31st a shorter month gives
+                // its last day, for example March 31st gives February 28th.
+                string StrYearMon_Prev = System.String.Format("{0:yyyyMMdd}", System.DateTime.Now.Date.AddMonths(-1));
+                StrYearMon_Prev = StrYearMon_Prev.Substring(0, 4) + "-" + StrYearMon_Prev.Substring(4, 2) + "-" + StrYearMon_Prev.Substring(6, 2);
                 this.StartDate = StrYearMon_Prev + " 00:00:00";
                 this.EndDate = StrYearMon_Prev + " 23:59:59";
             }
