@@ -56,11 +56,20 @@ namespace MIVIREL
             {
                 RemLastTime = "2000-01-01 00:00:01";
             }
+            if (reader != null)
+            {
+                reader.Close();
+            }
 
             label3.Text = "最后更新时间：" + RemLastTime;
         }
         private void gradientButton1_Click(object sender, EventArgs e)
         {
+            // A download still running keeps the shared URL and file name until it ends.
+            if (m_threadDown != null && m_threadDown.IsAlive)
+            {
+                return;
+            }
             //弹出消息框
 
             DialogResult result1 = MessageBox.Show("确定要进行数据同步，同步后已采单据将被清空，是否继续?", "系统提示!", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
@@ -75,6 +84,7 @@ namespace MIVIREL
             if (strServer.Length < 1)
             {
                 MessageBox.Show("请先设置服务器");
+                labelup.Visible = false;
                 return;
             }
 
@@ -166,6 +176,10 @@ namespace MIVIREL
                         //返回结果
                         content = reader[0].ToString();
                     }
+                    if (reader != null)
+                    {
+                        reader.Close();
+                    }
 
 
 
@@ -210,6 +224,10 @@ namespace MIVIREL
                     dbupdatetime = "";
                     SetPogBarValue();
                 }
+                if (reader1 != null)
+                {
+                    reader1.Close();
+                }
 
                 return true;
             }
@@ -224,6 +242,7 @@ namespace MIVIREL
             
             
             int buffersize = 20 * 1024;
+            bool complete = false;
             try
             {
                 System.Net.HttpWebRequest m_webReq = (System.Net.HttpWebRequest)System.Net.HttpWebRequest.Create(m_strURL);
@@ -288,6 +307,7 @@ namespace MIVIREL
                     }
                     write.Close();
                     filestream.Close();
+                    complete = nTempReadLen == m_lReqLen;
 
 
 
@@ -304,7 +324,16 @@ namespace MIVIREL
 
                 strem.Close();
 
-                CheckDBAndReplaceDB();
+                // A download that broke off, or came without a length, leaves the database as it was.
+                if (complete)
+                {
+                    CheckDBAndReplaceDB();
+                }
+                else
+                {
+                    checkdb = -1;
+                    SetPogBarValue();
+                }
               
 
             }
@@ -315,6 +344,10 @@ namespace MIVIREL
         }
         private void gradientButton2_Click(object sender, EventArgs e)
         {
+            if (m_threadDown != null && m_threadDown.IsAlive)
+            {
+                return;
+            }
             //弹出消息框
             DialogResult result1 = MessageBox.Show("确定要进行模板同步，是否继续?", "系统提示!", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
             if (result1 == DialogResult.No)
@@ -328,6 +361,7 @@ namespace MIVIREL
             if (strServer.Length < 1)
             {
                 MessageBox.Show("请先设置服务器");
+                labelup.Visible = false;
                 return;
             }
 
@@ -339,9 +373,10 @@ namespace MIVIREL
         private void TheadDownLoadPrint()
         {
 
-            m_DownloadFileName = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName) + "\\AGT_PRINT.db";
+            m_DownloadFileName = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName) + "\\AGT_PRINT.db.bak";
 
             int buffersize = 20 * 1024;
+            bool complete = false;
             try
             {
                 System.Net.HttpWebRequest m_webReq = (System.Net.HttpWebRequest)System.Net.HttpWebRequest.Create(m_strURL);
@@ -406,6 +441,7 @@ namespace MIVIREL
                     }
                     write.Close();
                     filestream.Close();
+                    complete = nTempReadLen == m_lReqLen;
 
 
 
@@ -422,7 +458,12 @@ namespace MIVIREL
 
                 strem.Close();
 
-                checkdb = 2;
+                // Only a whole template replaces AGT_PRINT.db.
+                if (complete)
+                {
+                    System.IO.File.Copy(m_DownloadFileName, System.IO.Path.ChangeExtension(m_DownloadFileName, null), true);
+                }
+                checkdb = complete ? 2 : -2;
                 SetPogBarValue();
 
             }

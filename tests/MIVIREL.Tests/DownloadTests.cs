@@ -1,6 +1,10 @@
 using System;
 using System.Data.SQLite;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using PDADemo;
 using Xunit;
@@ -107,6 +111,65 @@ namespace MIVIREL.Tests
                 {
                     INI.PutINI("SYSTEMINFO", "INFO1", host, ini);
                 }
+            }
+        }
+
+        [Fact]
+        public void BrokenSyncKeepsTheLocalFiles()
+        {
+            byte[] package = new WebClient().DownloadData(AppConfig.ServerUrl("AGT_MAIN.db"));
+            ManualResetEvent release = new ManualResetEvent(true);
+            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            new Thread(() =>
+            {
+                // Each reply promises more bytes than it sends, then the connection drops.
+                while (true)
+                {
+                    using (TcpClient client = server.AcceptTcpClient())
+                    {
+                        NetworkStream stream = client.GetStream();
+                        stream.Read(new byte[4096], 0, 4096);
+                        byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + (package.Length + 100) + "\r\nConnection: close\r\n\r\n");
+                        stream.Write(head, 0, head.Length);
+                        stream.Write(package, 0, package.Length);
+                        release.WaitOne();
+                    }
+                }
+            }) { IsBackground = true }.Start();
+            string template = Path.Combine(AppFixture.Dir, "AGT_PRINT.db");
+            File.WriteAllText(template, "templates");
+            SqliteHelper.ExecuteNonQuery("Insert Into CJQ_SALETABLE(CURRDANCODE,GBARCODE) Values('LXD-kept','6901234567890')", null);
+            string ini = Path.Combine(AppFixture.Dir, "MSPRO.INI");
+            string port = INI.GetINI("SYSTEMINFO", "INFO7", "", ini);
+            INI.PutINI("SYSTEMINFO", "INFO7", ((IPEndPoint)server.LocalEndpoint).Port.ToString(), ini);
+            try
+            {
+                using (Dialogs dialogs = new Dialogs())
+                using (TFormOfSameData sync = Ui.Open(new TFormOfSameData()))
+                {
+                    Ui.Tap(sync, "gradientButton2");
+                    Ui.WaitFor(() => dialogs.Messages.Count == 2);
+                    Assert.Equal("标签模板同步失败", dialogs.Last);
+                    Assert.Equal("templates", File.ReadAllText(template));
+
+                    release.Reset();
+                    Ui.Tap(sync, "gradientButton1");
+                    Ui.Tap(sync, "gradientButton2");
+                    Assert.Equal(3, dialogs.Messages.Count);
+                    release.Set();
+                    Ui.WaitFor(() => dialogs.Messages.Count == 4);
+                    Assert.Equal("数据库同步失败", dialogs.Last);
+                    Assert.False(Ui.Get<Label>(sync, "labelup").Visible);
+                    Assert.Equal("1", Local("Select Count(*) From CJQ_SALETABLE Where CURRDANCODE='LXD-kept'"));
+                    Assert.Equal("templates", File.ReadAllText(template));
+                }
+            }
+            finally
+            {
+                INI.PutINI("SYSTEMINFO", "INFO7", port, ini);
+                server.Stop();
+                SqliteHelper.ExecuteNonQuery("Delete From CJQ_SALETABLE Where CURRDANCODE='LXD-kept'", null);
             }
         }
     }
