@@ -101,6 +101,7 @@ namespace MIVIREL
 				{
 					RemLastTime="2000-01-01 00:00:01";
 				}
+				datareader.Close();
 			}
 			else
 			{
@@ -472,7 +473,7 @@ namespace MIVIREL
 			if( System.Text.RegularExpressions.Regex.IsMatch(ip,"[0-9]{1,3}\\.[0-9]{1,3}\\.[0-9]{1,3}\\.[0-9]{1,3}") == true)
 			{
 				string[] s=ip.Split('.');
-				if(s.Length==4 || s.Length==6)
+				if(s.Length==4)
 				{
 					// int.Parse throws on any non-numeric segment, such as trailing text in the
 					// last group.
