@@ -62,7 +62,7 @@ namespace MIVIREL
                 // After ten ticks with a scan still flagged, the trigger is reset to normal mode.
                 // isScaning is cleared only if that call succeeds, so a failed reset is retried on
                 // the next tick. OnBarcodeScanned restarts the count whenever a barcode arrives.
-                if (++scanCount == 10)
+                if (++scanCount >= 10)
                 {
                     if (Urovo.I60X0.SCA_SetTriggerMode(Urovo.I60X0.TriggerMode.Normal))
                     {
@@ -142,8 +142,8 @@ namespace MIVIREL
             option.bReadAccess = true;
             IntPtr hQueue = Win32.CreateMsgQueue(null, option);
             // If either the queue or the notification cannot be created, Start returns false
-            // before the thread exists. Stop then runs with a null scanThread and a zero handle,
-            // and its catch swallows the resulting exception.
+            // before the thread exists. Stop then skips the thread and still powers the module
+            // down.
             if (hQueue == IntPtr.Zero)
             {
                 return false;
@@ -173,7 +173,7 @@ namespace MIVIREL
                 Win32.EventModify(hEvent[0], 3);
                 // The thread gets one second to leave after the stop event is signalled. After
                 // that it is aborted, so closing the form never hangs on a blocked wait.
-                if (!scanThread.Join(1000))
+                if (scanThread != null && !scanThread.Join(1000))
                 {
                     scanThread.Abort();
                 }
@@ -321,6 +321,7 @@ namespace MIVIREL
                 SumCount = 0;
                 SumMoney = 0;
             }
+            sr1.Close();
             label6.Text = "合计：" + SumCount.ToString() + " 成本：" + SumMoney.ToString();
         }
 
@@ -391,6 +392,7 @@ namespace MIVIREL
             // and for no matching row.
             if (sqlstrx == "ERROR")
             {
+                textBox2.Text = "";
                 textBox2.SelectAll();
                 textBox2.Focus();
                 return;
@@ -501,6 +503,7 @@ namespace MIVIREL
                 CurrGoodMoney = "0";
                 label1.Text = "当前已补：0 成本：0";
             }
+            sr.Close();
             textBox4.SelectAll();
             textBox4.Focus();
             return;
@@ -510,7 +513,7 @@ namespace MIVIREL
         {
             if (e.KeyChar == 13)
             {
-                if (listview.Items.Count <= 0)
+                if (listview.Items.Count <= 0 || textBox2.Text.Trim().Length < 1)
                 {
                     AppConfig.PlayWarning3();
                     MessageBox.Show("无商品需要保存");
@@ -531,14 +534,15 @@ namespace MIVIREL
                 string sqlstr = "";
                 CurrDanMemo = comboBoxGYS.Text.Trim();
 
-                // The first check finds an existing line by supplier name (AddInfo8), not by order
-                // code. If one exists, the user chooses to add to it or to drop the entry. Both
-                // answers return without reaching the per-order insert below.
-                string sqlstr1 = "Select DBDCOUNT From CJQ_DIANBUDAN Where DBDBARCODE='" + SqlText(textBox2.Text.Trim()) + "' and AddInfo8='" + SqlText(CurrDanMemo) + "'";
+                // The first check finds a line of this order with the same supplier name
+                // (AddInfo8). If one exists, the user chooses to add to it or to drop the entry.
+                // Both answers return without reaching the insert below.
+                string sqlstr1 = "Select DBDCOUNT From CJQ_DIANBUDAN Where DBDDANCODE='" + SqlText(CurrDanCode) + "' And DBDBARCODE='" + SqlText(textBox2.Text.Trim()) + "' and AddInfo8='" + SqlText(CurrDanMemo) + "'";
                 SQLiteDataReader sr = SqliteHelper.ExecuteReader(sqlstr1, null);
                 if (sr != null && sr.Read())
                 {
                     string ss = sr[0].ToString();
+                    sr.Close();
                     DialogResult dtt;
                     dtt = MessageBox.Show("此商品存在 " + ss + " 件\r\n是否增加", "系统提示!", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
                     if (dtt == DialogResult.Yes)
@@ -546,7 +550,7 @@ namespace MIVIREL
                         // DBDMONEY is recomputed from the updated count and price. For example, a
                         // count of 3 plus 2 at price 1.50 gives 5 and 7.50.
                         sqlstr = "Update CJQ_DIANBUDAN Set DBDCOUNT=DBDCOUNT+" + SqlNumber(textBox4.Text) + " ,DBDPRICE=" + DianBuPrice +
-                             ",DBDMONEY=(DBDCOUNT+" + SqlNumber(textBox4.Text) + ")*" + DianBuPrice + " Where AddInfo8='" + SqlText(CurrDanMemo) + "' And DBDBARCODE='" + SqlText(textBox2.Text.Trim()) + "'";
+                             ",DBDMONEY=(DBDCOUNT+" + SqlNumber(textBox4.Text) + ")*" + DianBuPrice + " Where DBDDANCODE='" + SqlText(CurrDanCode) + "' And AddInfo8='" + SqlText(CurrDanMemo) + "' And DBDBARCODE='" + SqlText(textBox2.Text.Trim()) + "'";
                         SqliteHelper.ExecuteNonQuery(sqlstr, null);
                         CurrGoodCount = (Convert.ToSingle(CurrGoodCount) + Convert.ToSingle(textBox4.Text.Trim())).ToString();
                         // The on-screen running totals are kept in memory rather than reread. For
@@ -560,6 +564,7 @@ namespace MIVIREL
                     textBox2.Focus();
                     return;
                 }
+                sr.Close();
                 // Within one order, a barcode keeps a single line: a repeat scan adds to DBDCOUNT,
                 // otherwise a new line is inserted with money = quantity × price.
                 string sqlstr2 = "Select * From CJQ_DIANBUDAN Where DBDDANCODE='" + SqlText(CurrDanCode) + "' And DBDBARCODE='" + SqlText(textBox2.Text.Trim()) + "'";
@@ -575,6 +580,7 @@ namespace MIVIREL
                         "','" + SqlText(textBox2.Text.Trim()) + "'," + SqlNumber(textBox4.Text) + "," + DianBuPrice + "," + string.Format("{0:0.00}", Convert.ToSingle(textBox4.Text.Trim()) * Convert.ToSingle(DianBuPrice))
                         + ",'" + SqlText(AddInfo1) + "','" + SqlText(AddInfo2) + "','" + SqlText(AddInfo3) + "','" + SqlText(CurrDanMemo) + "')";
                 }
+                sr1.Close();
                 SqliteHelper.ExecuteNonQuery(sqlstr, null);
                 CurrGoodCount = (Convert.ToSingle(CurrGoodCount) + Convert.ToSingle(textBox4.Text.Trim())).ToString();
                 CurrGoodMoney = (Convert.ToSingle(CurrGoodMoney) + Convert.ToSingle(textBox4.Text.Trim()) * Convert.ToSingle(DianBuPrice)).ToString();
@@ -640,7 +646,7 @@ namespace MIVIREL
                 string[] str_x = retstrx.Split(new char[] { '|' });
                 codestr = codestr + string.Format("{0:000000}", (Convert.ToInt16(str_x[0]) + 1));
                 // MaxOrder keeps the same number for the header insert. On "ERROR" the method
-                // returns an empty code and MaxOrder stays as it was.
+                // returns an empty code, MaxOrder stays as it was, and the upload stops.
                 MaxOrder = Convert.ToInt16(str_x[0]) + 1;
             }
             return codestr;
@@ -674,6 +680,12 @@ namespace MIVIREL
                     return;
                 }
                 string strCode = SetNewCodeNum();
+                if (strCode.Length < 1)
+                {
+                    AppConfig.PlayWarning2();
+                    MessageBox.Show("数据传送失败");
+                    return;
+                }
                 string sqlstr = "", sqlstrx = "";
                 // Lines are sent one statement at a time. The first failure stops the loop, and
                 // the local lines stay in place.
@@ -754,14 +766,11 @@ namespace MIVIREL
             for (int i = 0; i < iii; i++)
             {
                 // The reply alternates code, name, code, name, so even positions go to
-                // comboBoxCode and odd ones to comboBoxGYS. An empty code is skipped, and this can
-                // leave the two lists at different lengths.
+                // comboBoxCode and odd ones to comboBoxGYS. An empty code is kept too, so the two
+                // lists stay pairwise.
                 if (i % 2 == 0)
                 {
-                    if (str_x[i].Length > 0)
-                    {
-                        comboBoxCode.Items.Add(str_x[i]);
-                    }
+                    comboBoxCode.Items.Add(str_x[i]);
                 }
                 if (i % 2 == 1)
                 {

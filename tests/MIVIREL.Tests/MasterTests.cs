@@ -18,11 +18,14 @@ namespace MIVIREL.Tests
         [Fact]
         public void LinesAreSavedAddedToAndUploaded()
         {
+            Assert.Equal("OK", AppConfig.PublicGetStrBySQL("Insert Into MS_GysList Values(4,'','无编码供应商',0)", AppConfig.SYSCOMMAND3));
+            SqliteHelper.ExecuteNonQuery("Insert Into CJQ_DIANBUDAN(DBDDANCODE,DBDBARCODE,DBDCOUNT,DBDPRICE,DBDMONEY,AddInfo8) Values('other','6902345678901',2,1.8,3.6,'华联食品')", null);
             using (Dialogs dialogs = new Dialogs())
             using (TFormOfMaster master = Ui.Open(new TFormOfMaster()))
             {
                 ComboBox suppliers = Ui.Get<ComboBox>(master, "comboBoxGYS");
-                Assert.Equal(new object[] { "鲜丰果业", "华联食品" }, new System.Collections.ArrayList(suppliers.Items).ToArray());
+                Assert.Equal(new object[] { "鲜丰果业", "华联食品", "无编码供应商" }, new System.Collections.ArrayList(suppliers.Items).ToArray());
+                suppliers.SelectedIndex = 2;
                 suppliers.SelectedIndex = 1;
                 Ui.Tap(master, "gradientButton3");
                 Assert.Equal(1, Ui.Get<TabControl>(master, "tabControl1").SelectedIndex);
@@ -51,6 +54,9 @@ namespace MIVIREL.Tests
                 Ui.Tap(master, "gradientButton4");
                 Assert.Equal("没有扫描记录上传", dialogs.Last);
             }
+            Assert.Equal("2", Convert.ToString(SqliteHelper.ExecuteScalar("Select DBDCOUNT From CJQ_DIANBUDAN Where DBDDANCODE='other'", null)));
+            SqliteHelper.ExecuteNonQuery("Delete From CJQ_DIANBUDAN Where DBDDANCODE='other'", null);
+            AppConfig.PublicGetStrBySQL("Delete From MS_GysList Where GID=4", AppConfig.SYSCOMMAND3);
         }
 
         [Fact]
