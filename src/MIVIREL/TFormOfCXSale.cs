@@ -58,8 +58,7 @@ namespace MIVIREL
         #region 扫描
         /// <summary>
         /// After 10 ticks with no scan, the trigger goes back to Normal mode. isScaning is cleared
-        /// only if that call succeeds; otherwise later ticks keep counting past 10 and never try
-        /// again.
+        /// only if that call succeeds; otherwise each later tick tries again.
         /// </summary>
         private void timer1_Tick_1(object sender, EventArgs e)
         {
@@ -68,7 +67,7 @@ namespace MIVIREL
                 return;
             }
             scanCount++;
-            if (scanCount == 10 && Urovo.I60X0.SCA_SetTriggerMode(Urovo.I60X0.TriggerMode.Normal))
+            if (scanCount >= 10 && Urovo.I60X0.SCA_SetTriggerMode(Urovo.I60X0.TriggerMode.Normal))
             {
                 isScaning = false;
             }
@@ -174,7 +173,7 @@ namespace MIVIREL
                 const uint ResetEvent = 0x00000003;
                 Win32.EventModify(hEvent[0], ResetEvent);
                 //等待关闭扫描线程
-                if (!scanThread.Join(1000))
+                if (scanThread != null && !scanThread.Join(1000))
                 {
                     scanThread.Abort();
                 }
@@ -331,7 +330,9 @@ namespace MIVIREL
                 SQLiteDataReader dr = SqliteHelper.ExecuteReader(sqlstr, null);
                 // A barcode that already has a row for this WhichModal is not inserted again.
                 // Scanning the same item twice leaves one row.
-                if (dr==null || !dr.Read())
+                bool found = dr != null && dr.Read();
+                dr.Close();
+                if (!found)
                 {
                     sqlstr = "Insert Into CJQ_CUXIAOTABLE(CXBARCODE,CXAddField1,CXAddField2,CXAddField3,CXAddField4,CXAddField5,CXOptFlag)" +
                             "Values('" + SqlText(this.textBox2.Text.Trim()) + "','" + SqlText(AddInfo1) + "','" + SqlText(AddInfo2) + "','" + SqlText(AddInfo3) + "'," +
@@ -369,10 +370,11 @@ namespace MIVIREL
                      "From MS_VIEW_GOODLISTINFO Where GBarcode='" + SqlText(ScanStr) + "'";
             string aa = PDADemo.AppConfig.PublicGetStrBySQL(SQLStr, PDADemo.AppConfig.SYSCOMMAND2);
             // "ERROR" and "NULL" are the sentinel strings PublicGetStrBySQL returns for failure
-            // and no row. Both return before AddInfo1-5 are reset.
+            // and no row. Both clear the box, so Enter keeps no row with the last product's AddInfo.
             if (aa == "ERROR")
             {
 
+                this.textBox2.Text = "";
                 this.textBox2.SelectAll();
                 this.textBox2.Focus();
 
@@ -538,7 +540,7 @@ namespace MIVIREL
 
             if (temstr == "ERROR")
             {
-                // On "ERROR", returns an empty code and leaves MaxOrder unchanged.
+                // On "ERROR", returns an empty code and leaves MaxOrder unchanged; the upload stops.
                 return "";
             }
             string[] aa;
@@ -587,6 +589,12 @@ namespace MIVIREL
                 // Each batch calls the numbering query once, so every row of the batch shares one
                 // CXDANCODE and one MaxOrder.
                 string aa = SetNewCodeNum();
+                if (aa.Length < 1)
+                {
+                    PDADemo.AppConfig.PlayWarning2();
+                    MessageBox.Show("数据传送失败");
+                    return;
+                }
                 string bb = "";
                 string qss = "";
                 string qryrs = "";

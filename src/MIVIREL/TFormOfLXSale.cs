@@ -35,7 +35,7 @@ namespace MIVIREL
                 // After ten ticks with no barcode, the trigger is put back to normal mode;
                 // isScaning is cleared only if that call succeeds, so a failed call is retried on
                 // the next tick.
-                if (++scanCount == 10)
+                if (++scanCount >= 10)
                 {
                     if (I60X0.SCA_SetTriggerMode(I60X0.TriggerMode.Normal))
                         isScaning = false;
@@ -101,8 +101,7 @@ namespace MIVIREL
             option.cbMaxMessage = 32;
             option.bReadAccess = true;
             // A zero handle from either call makes Start return false before the event and thread
-            // are created; Stop then runs on a null scanThread, and its catch swallows the
-            // exception.
+            // are created; Stop then skips the thread and still powers the module down.
             IntPtr hQueue = Win32.CreateMsgQueue(null, option);
             if (hQueue == IntPtr.Zero)
             {
@@ -130,7 +129,7 @@ namespace MIVIREL
                 // aborted.
                 I60X0.SCA_UnRegisterNotification(hNotify);
                 Win32.EventModify(hEvent[0], Win32.EVENT_SET);
-                if (!scanThread.Join(1000))
+                if (scanThread != null && !scanThread.Join(1000))
                     scanThread.Abort();
                 if (needClose)
                     I60X0.SCA_DisableModule();
@@ -195,6 +194,7 @@ namespace MIVIREL
                 else CurrGoodMoney = Convert.ToDouble(sdr["SumMoney"].ToString().Trim()).ToString();
 
             }
+            sdr.Close();
             label1.Text = "合计：" + CurrGoodMoney;
             textBarcode.Focus();
             textBarcode.SelectAll();
@@ -228,6 +228,7 @@ namespace MIVIREL
             {
                 filldouble = 0;
             }
+            sdr.Close();
             label6.Text = "合计：" + filldouble.ToString();
         }
         /// <summary>
@@ -242,7 +243,7 @@ namespace MIVIREL
             string[] tablenames = null;
             tablenames = new string[] { "LxSaleTable" };
             cmdStr = new string[] {
-           "SELECT CURRDANCODE,CURRDATE,0 FROM CJQ_SALETABLE Limit 1"
+           "SELECT CURRDANCODE,CURRDATE,0 As SUMMONEY FROM CJQ_SALETABLE Limit 1"
            };
 
             MaindsPropForm = SqliteHelper.GetDataSet((string[])cmdStr, (string[])tablenames);
@@ -406,6 +407,7 @@ namespace MIVIREL
             {
                 SQLStr = "Insert Into CJQ_SALETABLE(GBARCODE,CURRCOUNT,CURRPRICE,CURRMONEY,CURRDANCODE,LxORDERNUM,CURRDATE)Values('" + SqlText(BarcodeInfo) + "'," + CurrCount.ToString() + "," + CurrPrice.ToString() + "," + String.Format("{0:0.00}", Tempdoubel) + ",'" + SqlText(CurrGetDanCode) + "'," + MaxOrder + ",'" + String.Format("{0:yyyy-MM-dd}", DateTime.Now) + "')";
             }
+            sdr.Close();
             SqliteHelper.ExecuteNonQuery(SQLStr, null);
             // The running total is held in single precision, so large sums can lose cents against
             // the stored money; reopening an order reloads the exact sum from the table.

@@ -25,6 +25,16 @@ namespace MIVIREL.Tests
                 Ui.Type(promotion, "textBox2", "6904567890123");
                 Ui.Type(promotion, "textBox2", "0000000000000");
                 Assert.Equal("条码不存在", dialogs.Last);
+                string port = AppConfig.ServerInfo7;
+                AppConfig.ServerInfo7 = "1";
+                try
+                {
+                    Ui.Type(promotion, "textBox2", "6901234567890");
+                }
+                finally
+                {
+                    AppConfig.ServerInfo7 = port;
+                }
                 Ui.Tap(promotion, "gradientButton2");
                 Assert.Equal("合计：2", Ui.Get<Label>(promotion, "label6").Text);
 
@@ -91,6 +101,7 @@ namespace MIVIREL.Tests
                 Assert.Equal(0, Ui.Get<TabControl>(sale, "tabControl1").SelectedIndex);
                 DataTable orders = Ui.Get<DataSet>(sale, "MaindsPropForm").Tables["LxSaleTable"];
                 Assert.Equal(new object[] { code, DateTime.Now.ToString("yyyy-MM-dd"), 16.0 }, orders.Rows[0].ItemArray);
+                Assert.Equal(16.0, Ui.Get<DataGrid>(sale, "dataGrid1")[0, 2]);
 
                 Ui.Tap(sale, "gradientButton5");
                 Assert.Equal("确认删除选择项", dialogs.Last);
