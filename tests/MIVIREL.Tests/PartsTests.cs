@@ -111,8 +111,8 @@ namespace MIVIREL.Tests
             SqliteBasic.ClearDataBase(new[] { "Scans" }, null);
             SqliteBasic.ExecuteNonQuery("Insert Into Scans Values(@Barcode)", new[] { new SQLiteParameter("@Barcode", "6901234567890") });
             SqliteBasic.CloseSqlConnection();
-            SqliteBasic.ExecuteNonQuery("Insert Into Scans Values('6902345678901')", null);
-            SqliteBasic.ClearDataBase(new[] { "Scans" }, new[] { "Barcode='6901234567890'" });
+            SqliteBasic.ExecuteNonQuery("Insert Into Scans Values('6902345678901'),('6903456789012')", null);
+            SqliteBasic.ClearDataBase(new[] { "Scans", "Scans" }, new[] { "Barcode='6901234567890'", "Barcode='6903456789012'" });
             DataSet scans = SqliteBasic.GetDataSet(new[] { "Select Barcode From Scans" }, new[] { "Scans" });
             Assert.Equal("6902345678901", scans.Tables["Scans"].Rows[0]["Barcode"]);
             Assert.Equal(1, scans.Tables["Scans"].Rows.Count);
@@ -129,6 +129,8 @@ namespace MIVIREL.Tests
                 SqliteTmp.ExecuteNonQuery("Insert Into Scans Values(@Barcode)", new[] { new SQLiteParameter("@Barcode", "6903456789012") });
                 SqliteTmp.CloseSqlConnection();
                 Assert.Equal("6903456789012", SqliteTmp.ExecuteScalar("Select Barcode From Scans", null));
+                SqliteTmp.ExecuteNonQuery("Insert Into Scans Values('6901234567890'),('6902345678901')", null);
+                SqliteTmp.ClearDataBase(new[] { "Scans", "Scans" }, new[] { "Barcode='6901234567890'", "Barcode='6902345678901'" });
                 Assert.Equal(1, SqliteTmp.GetDataTable("Select * From Scans", "Scans").Rows.Count);
                 Assert.True(File.Exists(Path.Combine(AppFixture.Dir, "AGT_MAIN.db.bak")));
             }

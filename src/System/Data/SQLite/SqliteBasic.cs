@@ -124,7 +124,7 @@ namespace System.Data.SQLite
             SQLiteDataReader reader;
             try
             {
-                lock (@lock)
+                lock (lockConn)
                 {
                     cmd = new SQLiteCommand();
                     cmd.CommandType = CommandType.Text;
@@ -194,6 +194,10 @@ namespace System.Data.SQLite
                         //遍历执行SQL--可节省代码
                         for (int i = 0; i < cmdTexts.Length; i++)
                         {
+                            if (da.SelectCommand != null)
+                            {
+                                da.SelectCommand.Dispose();
+                            }
                             //创建命令对象
                             da.SelectCommand = new SQLiteCommand(cmdTexts[i], commonConn);
                             OpenSqlConnection();
@@ -419,6 +423,8 @@ namespace System.Data.SQLite
             {
                 return;
             }
+            //事务期间独占公共连接
+            lock (lockConn)
             if (commonConn != null)
             {
                 string sql = null;//清除记录的SQL
@@ -432,7 +438,7 @@ namespace System.Data.SQLite
                         {
                             if (strConds != null && strConds.Length > 0)//带条件清除
                             {
-                                sql = "delete from " + tableNames[i] + " where " + strConds[0];
+                                sql = "delete from " + tableNames[i] + " where " + strConds[i];
                             }
                             else//全部清除
                             {
@@ -451,6 +457,10 @@ namespace System.Data.SQLite
                         transaction.Rollback();
                     }
                     throw ex;
+                }
+                finally
+                {
+                    transaction.Dispose();
                 }
             }
         }

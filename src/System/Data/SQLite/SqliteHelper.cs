@@ -139,7 +139,7 @@ namespace System.Data.SQLite
             {
                 // The command is disposed here, but the returned reader stays open on the shared
                 // connection. The caller must close it.
-                lock (@lock)
+                lock (lockConn)
                 {
                     SQLiteCommand cmd = new SQLiteCommand();
                     cmd.CommandType = CommandType.Text;
@@ -208,6 +208,10 @@ namespace System.Data.SQLite
 
                         for (int i = 0; i < cmdTexts.Length; i++)
                         {
+                            if (adapter.SelectCommand != null)
+                            {
+                                adapter.SelectCommand.Dispose();
+                            }
                             adapter.SelectCommand = new SQLiteCommand(cmdTexts[i], commonConn);
                             // The shared connection stays open after Fill because it was already
                             // open when Fill ran.
@@ -454,6 +458,8 @@ namespace System.Data.SQLite
                 return;
             }
 
+            // lockConn is held for the whole transaction, so no other thread's command joins it.
+            lock (lockConn)
             if (commonConn!=null)
             {
                 string strDel=null;
@@ -469,11 +475,11 @@ namespace System.Data.SQLite
                         // Null or blank table names are skipped without error.
                         if (tableNames[i]!=null&&tableNames[i].Trim().Length>0)
                         {
-                            // Only strConds[0] is used, and the same condition applies to every
-                            // table. The condition is inserted as raw SQL text after "where".
+                            // strConds[i] is the condition for tableNames[i], inserted as raw SQL
+                            // text after "where".
                             if (strConds!=null&&strConds.Length>0)
                             {
-                                strDel="delete from "+tableNames[i]+" where "+strConds[0];
+                                strDel="delete from "+tableNames[i]+" where "+strConds[i];
                             }
                             else
                             {
@@ -493,6 +499,10 @@ namespace System.Data.SQLite
                         sqlTransaction.Rollback();
                     }
                     throw exp;
+                }
+                finally
+                {
+                    sqlTransaction.Dispose();
                 }
             }
         }

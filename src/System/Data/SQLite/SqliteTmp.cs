@@ -183,9 +183,8 @@ namespace System.Data.SQLite
             {
                 try
                 {
-                    // This method locks @lock, not lockConn, so it is not serialised against the
-                    // other helpers that use lockConn.
-                    lock (@lock)
+                    // lockConn serialises this with the other helpers on the shared connection.
+                    lock (lockConn)
                     {
                         SQLiteCommand cmd = new SQLiteCommand();
                         cmd.CommandType = CommandType.Text; 
@@ -265,6 +264,10 @@ namespace System.Data.SQLite
                         SQLiteDataAdapter dataAdapter2 = new SQLiteDataAdapter();
                         for (int i = 0; i < cmdTexts.Length; i++)
                         {
+                            if (dataAdapter2.SelectCommand != null)
+                            {
+                                dataAdapter2.SelectCommand.Dispose();
+                            }
                             //设置CommandText
                             dataAdapter2.SelectCommand = new SQLiteCommand(cmdTexts[i], commonConn);
                             
@@ -545,6 +548,8 @@ namespace System.Data.SQLite
                  // begun. A null tableNames is not checked here and throws on Length.
                  if (tableNames.Length <= 0) return;              
                  
+                 // lockConn is held for the whole transaction, so no other thread's command joins it.
+                 lock (lockConn)
                  if (commonConn != null)
                  {
                      string clearSql = null;
@@ -566,11 +571,10 @@ namespace System.Data.SQLite
 
                                  if (strConds != null && strConds.Length > 0)
                                  {
-                                     // Only the first entry of strConds is used, and it is
-                                     // appended to every table in the loop, so each table is
-                                     // filtered by the same WHERE text. If strConds is null or has
-                                     // no entries, every table is emptied completely.
-                                     clearSql = "delete from " + tableNames[i] + " where " + strConds[0];
+                                     // strConds[i] is the WHERE text for tableNames[i]. If
+                                     // strConds is null or has no entries, every table is emptied
+                                     // completely.
+                                     clearSql = "delete from " + tableNames[i] + " where " + strConds[i];
 
                                  }
 
@@ -604,6 +608,10 @@ namespace System.Data.SQLite
                         
                          throw e;
                      
+                     }
+                     finally
+                     {
+                         sqlTransaction.Dispose();
                      }
                  }
              }
