@@ -124,17 +124,24 @@ namespace MIVIREL.Tests
             new Thread(() =>
             {
                 // Each reply promises more bytes than it sends, then the connection drops.
-                while (true)
+                try
                 {
-                    using (TcpClient client = server.AcceptTcpClient())
+                    while (true)
                     {
-                        NetworkStream stream = client.GetStream();
-                        stream.Read(new byte[4096], 0, 4096);
-                        byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + (package.Length + 100) + "\r\nConnection: close\r\n\r\n");
-                        stream.Write(head, 0, head.Length);
-                        stream.Write(package, 0, package.Length);
-                        release.WaitOne();
+                        using (TcpClient client = server.AcceptTcpClient())
+                        {
+                            NetworkStream stream = client.GetStream();
+                            stream.Read(new byte[4096], 0, 4096);
+                            byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + (package.Length + 100) + "\r\nConnection: close\r\n\r\n");
+                            stream.Write(head, 0, head.Length);
+                            stream.Write(package, 0, package.Length);
+                            release.WaitOne();
+                        }
                     }
+                }
+                catch (Exception)
+                {
+                    // server.Stop() ends the loop.
                 }
             }) { IsBackground = true }.Start();
             string template = Path.Combine(AppFixture.Dir, "AGT_PRINT.db");
