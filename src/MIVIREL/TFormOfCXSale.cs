@@ -103,7 +103,7 @@ namespace MIVIREL
                 {
                     continue;
                 }
-                Win32.sndPlaySound(global::MIVIREL.Properties.Resources._1, 5);
+                Win32.sndPlaySound(global::MIVIREL.Properties.Resources._1, Win32.SND_ASYNC | Win32.SND_MEMORY);
                 if (action == null)
                 {
                     // The delegate is built once and reused for every scan. A scan resets
@@ -170,8 +170,7 @@ namespace MIVIREL
                 // Signals hEvent[0] so the wait in ScanThreadPorc returns 0 and the thread ends.
                 // The thread gets one second before it is aborted, and all errors here are
                 // swallowed so that closing the form never throws.
-                const uint ResetEvent = 0x00000003;
-                Win32.EventModify(hEvent[0], ResetEvent);
+                Win32.EventModify(hEvent[0], Win32.EVENT_SET);
                 //等待关闭扫描线程
                 if (scanThread != null && !scanThread.Join(1000))
                 {

@@ -49,7 +49,7 @@ namespace MIVIREL
                 // The wait has no timeout and returns index 0 for the stop event set in Stop,
                 // which ends the thread; index 1 means the scanner queue has a message; any other
                 // result just waits again.
-                uint idx = Win32.WaitForMultipleObjects(2, hEvent, false, uint.MaxValue);
+                uint idx = Win32.WaitForMultipleObjects(2, hEvent, false, Win32.INFINITE);
                 switch (idx)
                 {
                     case Win32.WAIT_OBJECT_0 + 0:
@@ -63,7 +63,7 @@ namespace MIVIREL
                 uint dwFlags;
                 uint dwBytesRead;
                 byte[] read_buffer = new byte[64];
-                if (Win32.ReadMsgQueue(hEvent[1], read_buffer, 64, out dwBytesRead, System.UInt32.MaxValue, out dwFlags))
+                if (Win32.ReadMsgQueue(hEvent[1], read_buffer, 64, out dwBytesRead, Win32.INFINITE, out dwFlags))
                 {
                     Win32.sndPlaySound(Resources._1, Win32.SND_ASYNC | Win32.SND_MEMORY);
 
@@ -96,7 +96,7 @@ namespace MIVIREL
 
             Win32.MSGQUEUEOPTIONS option = new Win32.MSGQUEUEOPTIONS();
             option.dwSize = 20;
-            option.dwFlags = 2;
+            option.dwFlags = Win32.MSGQUEUE_ALLOW_BROKEN;
             option.dwMaxMessages = 64;
             option.cbMaxMessage = 32;
             option.bReadAccess = true;

@@ -85,7 +85,7 @@ namespace MIVIREL
                 // The thread waits on two handles: index 0 is the stop event raised by Stop and
                 // ends the thread; index 1 is the scanner message queue. Any other result, such as
                 // a timeout or failure, loops back to waiting.
-                nRet = Win32.WaitForMultipleObjects(2, hEvent, false, uint.MaxValue);
+                nRet = Win32.WaitForMultipleObjects(2, hEvent, false, Win32.INFINITE);
                 switch (nRet)
                 {
                     case 0:
@@ -96,9 +96,9 @@ namespace MIVIREL
                         continue;
                 }
                 byte[] buffer = new byte[64];
-                if (Win32.ReadMsgQueue(hEvent[1], buffer, 64, out dwNrOfBytesRead, uint.MaxValue, out dwFlags))
+                if (Win32.ReadMsgQueue(hEvent[1], buffer, 64, out dwNrOfBytesRead, Win32.INFINITE, out dwFlags))
                 {
-                    Win32.sndPlaySound(Properties.Resources._1, 5);
+                    Win32.sndPlaySound(Properties.Resources._1, Win32.SND_ASYNC | Win32.SND_MEMORY);
                     // The delegate is created once, on the first scan, and reused for every later
                     // scan.
                     if (updateBarcode == null)
@@ -136,7 +136,7 @@ namespace MIVIREL
             }
             Win32.MSGQUEUEOPTIONS option = new Win32.MSGQUEUEOPTIONS();
             option.dwSize = 20;
-            option.dwFlags = 2;
+            option.dwFlags = Win32.MSGQUEUE_ALLOW_BROKEN;
             option.dwMaxMessages = 64;
             option.cbMaxMessage = 32;
             option.bReadAccess = true;
@@ -170,7 +170,7 @@ namespace MIVIREL
             try
             {
                 Urovo.I60X0.SCA_UnRegisterNotification(hNotify);
-                Win32.EventModify(hEvent[0], 3);
+                Win32.EventModify(hEvent[0], Win32.EVENT_SET);
                 // The thread gets one second to leave after the stop event is signalled. After
                 // that it is aborted, so closing the form never hangs on a blocked wait.
                 if (scanThread != null && !scanThread.Join(1000))
