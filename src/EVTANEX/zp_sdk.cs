@@ -377,10 +377,9 @@ namespace EVTANEX
         /// <returns></returns>
         public Int32 check_cover_opened()
         {
-            Int32 ret = zp_check_cover_opened();
             // The status is returned as the raw Int32 from the library, without mapping it to a
             // bool, so callers must compare against the codes the library defines.
-            return ret;
+            return zp_check_cover_opened();
         }
 
         /// <summary>
@@ -389,10 +388,9 @@ namespace EVTANEX
         /// <returns></returns>
         public Int32 check_no_paper()
         {
-            Int32 ret = zp_check_no_paper();
             // Raw status code from the library, passed back unchanged; it is not converted to a
             // bool here.
-            return ret;
+            return zp_check_no_paper();
         }
 
         /// <summary>
@@ -415,8 +413,7 @@ namespace EVTANEX
         {
             // Serial and Bluetooth each have their own open and close pairs, so close with the one
             // that matches how the connection was opened.
-            bool ret = zp_open(port, baudrate);
-            return ret;
+            return zp_open(port, baudrate);
         }
         /// <summary>
         /// 关闭通讯串口
@@ -438,8 +435,7 @@ namespace EVTANEX
             // Name_Array must be preallocated by the caller with room for the devices found.
             // DeviceNum is passed by ref because the library writes back how many devices it
             // found.
-            bool ret = zp_bt_search(Name_Array, Addr_Array, ref DeviceNum);
-            return ret;
+            return zp_bt_search(Name_Array, Addr_Array, ref DeviceNum);
         }
 
         /// <summary>
@@ -450,8 +446,7 @@ namespace EVTANEX
         /// <returns></returns>
         public bool bt_open(ulong BTAddr, String Password)
         {
-            bool ret = zp_bt_open(BTAddr, Password);
-            return ret;
+            return zp_bt_open(BTAddr, Password);
         }
         /// <summary>
         /// 关闭蓝牙
@@ -471,8 +466,7 @@ namespace EVTANEX
         {
             // buf must point to unmanaged or pinned memory holding at least len bytes for the
             // whole call, because the native side reads it directly.
-            bool ret = zp_port_write(buf, len, timeout);
-            return ret;
+            return zp_port_write(buf, len, timeout);
         }
 
     }

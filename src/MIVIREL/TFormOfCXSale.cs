@@ -517,7 +517,7 @@ namespace MIVIREL
             string aa = dataGrid1[MyRowSelected, 0].ToString();
             // Deletes by CXID taken from the hidden first grid column, so only the selected row
             // goes, whatever its barcode.
-            string str = "Delete From CJQ_CUXIAOTABLE Where CXID=" + aa.ToString().Trim() + "";
+            string str = "Delete From CJQ_CUXIAOTABLE Where CXID=" + aa.Trim() + "";
             SqliteHelper.ExecuteNonQuery(str, null);
             RefreshGridData();
         }
@@ -547,7 +547,7 @@ namespace MIVIREL
             aa = temstr.Split('|');
 
             // Convert.ToInt16 limits the maximum to 32767; a larger server value throws.
-            retstr += String.Format("{0:000000}", Convert.ToInt16(aa[0]) + 1).ToString();
+            retstr += String.Format("{0:000000}", Convert.ToInt16(aa[0]) + 1);
             MaxOrder = Convert.ToInt16(aa[0]) + 1;
 
             return retstr;
@@ -595,7 +595,6 @@ namespace MIVIREL
                     return;
                 }
                 string bb = "";
-                string qss = "";
                 string qryrs = "";
 
                 int i;
@@ -605,9 +604,8 @@ namespace MIVIREL
 
                     bb = "Insert Into MS_CUXIAOTABLE(CXDANCODE,CXGOODID,CXBARCODE,CXFLAG,CXOrderNum)" +
                            "Values('" + aa + "','" + SqlText(myrow["CXAddField5"].ToString()) + "','" + SqlText(myrow["CXBARCODE"].ToString()) + "',"+myrow["CXOptFlag"].ToString()+"," + MaxOrder.ToString() + ")";
-                    qss = bb;
                     //执行数据插入
-                    qryrs = PDADemo.AppConfig.PublicGetStrBySQL(qss, PDADemo.AppConfig.SYSCOMMAND3);
+                    qryrs = PDADemo.AppConfig.PublicGetStrBySQL(bb, PDADemo.AppConfig.SYSCOMMAND3);
                     // On the first failed insert the upload stops. Rows already sent stay on the
                     // server, and the local rows are kept.
                     if (qryrs == "ERROR")
@@ -623,8 +621,7 @@ namespace MIVIREL
 
               
                 //检查返回数据
-                qss = bb;
-                qryrs = PDADemo.AppConfig.PublicGetStrBySQL(qss, PDADemo.AppConfig.SYSCOMMAND2);
+                qryrs = PDADemo.AppConfig.PublicGetStrBySQL(bb, PDADemo.AppConfig.SYSCOMMAND2);
                 if (qryrs == "ERROR")
                 {
                     PDADemo.AppConfig.PlayWarning2();
@@ -635,7 +632,7 @@ namespace MIVIREL
                 string[] myStr1;
                 myStr1 = qryrs.Split('|');
 
-                if (Convert.ToDouble(myStr1[0].ToString()) == recordnum)
+                if (Convert.ToDouble(myStr1[0]) == recordnum)
                 {
                     PDADemo.AppConfig.PlayWarning4();
                     MessageBox.Show("上传成功");

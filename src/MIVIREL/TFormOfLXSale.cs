@@ -211,7 +211,7 @@ namespace MIVIREL
            };
             // The list groups lines by order code and date, so one order saved on two different
             // days shows up as two rows.
-            MaindsPropForm = SqliteHelper.GetDataSet((string[])cmdStr, (string[])tablenames);
+            MaindsPropForm = SqliteHelper.GetDataSet(cmdStr, tablenames);
             if (MaindsPropForm != null)
                 this.dataGrid1.DataSource = MaindsPropForm.Tables["LxSaleTable"];
 
@@ -246,7 +246,7 @@ namespace MIVIREL
            "SELECT CURRDANCODE,CURRDATE,0 As SUMMONEY FROM CJQ_SALETABLE Limit 1"
            };
 
-            MaindsPropForm = SqliteHelper.GetDataSet((string[])cmdStr, (string[])tablenames);
+            MaindsPropForm = SqliteHelper.GetDataSet(cmdStr, tablenames);
             if (MaindsPropForm != null)
             {
                 DataGridStateControl();
@@ -286,7 +286,7 @@ namespace MIVIREL
 
             cmdStr[0] = "Select * From CJQ_GOODLIST Where GBarcode='" + ScanStr.Replace("'", "''") + "' limit 1";
             tablenames[0] = "DownResult";
-            MaindsPropForm = SqliteHelper.GetDataSet((string[])cmdStr, (string[])tablenames);
+            MaindsPropForm = SqliteHelper.GetDataSet(cmdStr, tablenames);
             listview.Items.Clear();
             BarcodeInfo = "";
             if (MaindsPropForm != null)
@@ -545,7 +545,7 @@ namespace MIVIREL
             // Column 0 holds the order code; every line with that code is deleted, across all
             // dates.
             string SQLStr = dataGrid1[i, 0].ToString();
-            SQLStr = "Delete From CJQ_SALETABLE Where CURRDANCODE='" + SqlText(SQLStr.ToString().Trim()) + "'";
+            SQLStr = "Delete From CJQ_SALETABLE Where CURRDANCODE='" + SqlText(SQLStr.Trim()) + "'";
             SqliteHelper.ExecuteNonQuery(SQLStr, null);
             RefreshGridData();
         }

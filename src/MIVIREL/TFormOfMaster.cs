@@ -406,8 +406,7 @@ namespace MIVIREL
                 return;
             }
             string[] str_x = sqlstrx.Split(new char[] { '|' });
-            int iii = str_x.Length;
-            if (iii < 1)
+            if (str_x.Length < 1)
             {
                 return;
             }
@@ -621,7 +620,7 @@ namespace MIVIREL
             string guid = dataGrid1[selectRow, 0].ToString();
             // The delete is limited to the current order as well as the DBID, so a stale grid
             // cannot remove another order's line.
-            string sqlstr = "Delete From CJQ_DIANBUDAN Where DBDDANCODE='" + SqlText(CurrDanCode) + "' And DBID=" + guid.ToString().Trim();
+            string sqlstr = "Delete From CJQ_DIANBUDAN Where DBDDANCODE='" + SqlText(CurrDanCode) + "' And DBID=" + guid.Trim();
             SqliteHelper.ExecuteNonQuery(sqlstr, null);
             RefreshGridData();
         }
@@ -727,7 +726,7 @@ namespace MIVIREL
                     return;
                 }
                 string[] str_x = sqlstrx.Split(new char[] { '|' });
-                if (Convert.ToDouble(str_x[0].ToString()) == RecCount)
+                if (Convert.ToDouble(str_x[0]) == RecCount)
                 {
                     AppConfig.PlayWarning4();
                     MessageBox.Show("上传成功");
@@ -740,7 +739,7 @@ namespace MIVIREL
                 {
                     AppConfig.PlayWarning2();
                     MessageBox.Show("上传失败，请重新操作", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
-                    return; ;
+                    return;
                 }
 
             }
@@ -762,8 +761,7 @@ namespace MIVIREL
                 return false;
             }
             string[] str_x = sqlstrx.Split(new char[] { '|' });
-            int iii = str_x.Length;
-            for (int i = 0; i < iii; i++)
+            for (int i = 0; i < str_x.Length; i++)
             {
                 // The reply alternates code, name, code, name, so even positions go to
                 // comboBoxCode and odd ones to comboBoxGYS. An empty code is kept too, so the two

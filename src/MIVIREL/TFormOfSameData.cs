@@ -104,11 +104,11 @@ namespace MIVIREL
         {
             int i = 0;
 
-            if (!((Control)progressBar1).InvokeRequired)
+            if (!progressBar1.InvokeRequired)
             {
                 if (0 != m_lReqLen && m_nReadLen != 0)
                 {
-                    i = (int)(((double)m_nReadLen * 100.0) / ((double)m_lReqLen));
+                    i = (int)(m_nReadLen * 100.0 / m_lReqLen);
                 }
 
                 progressBar1.Value = i;
@@ -149,9 +149,7 @@ namespace MIVIREL
             else
             {
                 // 使用invok进行线程 远程过程调用 通知  实现同步  调用目的函数
-                PogBardelegateSetValue Temp = new PogBardelegateSetValue(SetPogBarValue);
-
-                this.Invoke(Temp);
+                this.Invoke(new PogBardelegateSetValue(SetPogBarValue));
             }
         }
         private delegate void PogBardelegateSetValue();

@@ -43,8 +43,7 @@ namespace PDADemo
                 // throws. Callers must catch FileNotFoundException and construct again to use the
                 // new file.
                 CreateConfigXml(fileName);
-                var e = new FileNotFoundException("指定xml文件不存在,现已经创建请配置参数!");
-                throw e;
+                throw new FileNotFoundException("指定xml文件不存在,现已经创建请配置参数!");
             }
         }
 
@@ -121,9 +120,7 @@ namespace PDADemo
             {
                 tmp = "//" + tmp;
             }
-            XmlNode root = this.doc.DocumentElement;
-            XmlNode current = root.SelectSingleNode(tmp);
-            return current;
+            return this.doc.DocumentElement.SelectSingleNode(tmp);
         }
 
         /// <summary>

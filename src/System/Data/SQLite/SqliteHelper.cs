@@ -283,11 +283,8 @@ namespace System.Data.SQLite
             // The database file is expected beside the executing assembly. For example, a
             // directory D gives D\AGT_MAIN.db.
             string dataBaseFile = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName), USEDABASE);
-            // The quotes keep a path with spaces in one Data Source value. The second format
-            // argument is not used by the format string.
-            string connStr = string.Format("Data Source =\"{0}\"", dataBaseFile, "");
-
-            connectionString = connStr;
+            // The quotes keep a path with spaces in one Data Source value.
+            connectionString = string.Format("Data Source =\"{0}\"", dataBaseFile);
            
             return connectionString;
         }
