@@ -142,7 +142,7 @@ namespace MIVIREL
             System.Double InSZK = 0.0;//手机支付
             System.Double OldHejiMoney = 0.0;//四舍五入前的金额
             System.Double InSF = 0.0;//四舍五入金额
-            System.Double dblSSaleZheMoney = 0.0; //收款超出折后金额的部分
+            System.Double OverpaidMoney = 0.0; //收款超出折后金额的部分
 
             // The nine fields are count, discounted total, cash, signed-bill, card, mobile,
             // pre-rounding total, rounding, and overpayment. Overpayment is the four payment
@@ -167,7 +167,7 @@ namespace MIVIREL
                 InXYK = 0;
                 InSZK = 0;
                 OldHejiMoney = 0;
-                dblSSaleZheMoney = 0;
+                OverpaidMoney = 0;
                 InSF = 0;
             }
             else
@@ -182,16 +182,37 @@ namespace MIVIREL
                 InSZK = System.Convert.ToDouble(allsplits[5]);
                 OldHejiMoney = System.Convert.ToDouble(allsplits[6]);
                 InSF = System.Convert.ToDouble(allsplits[7]);
-                dblSSaleZheMoney = System.Convert.ToDouble(allsplits[8]);
+                OverpaidMoney = System.Convert.ToDouble(allsplits[8]);
             }
 
 
 
             //统计签单笔数
-            System.Double InXYKCount = 0.0;//签单笔数
+            System.Double InJJKCount = 0.0;//签单笔数
             // Counts bills with SMoneyJJK > 0. The result is shown as the signed-bill count. A
             // bill split across several payment types is counted once in each type's count.
             SQLstr = "Select ISNULL(Count(SSaleDan),0) From MS_SALE_MAIN Where SDanFlag=0 And ISNULL(SMoneyJJK,0)>0  And SSaleDate Between '" + StartDate + "' And '" + EndDate + "'";
+            aAns = PDADemo.AppConfig.PublicGetStrBySQL(SQLstr, PDADemo.AppConfig.SYSCOMMAND2);
+            if (aAns == "ERROR")
+            {
+                System.Windows.Forms.MessageBox.Show("数据查询出错");
+                return;
+            }
+            allcode = aAns;
+            allsplits = allcode.Split('|');
+            allsplits_c = allsplits.Length;
+            if (allsplits_c < 1)
+            {
+                InJJKCount = 0;
+            }
+            else
+            {
+                InJJKCount = System.Convert.ToDouble(allsplits[0]);
+            }
+
+            System.Double InXYKCount = 0.0;//刷卡笔数
+            // Counts bills with SMoneyXYK > 0. The result is shown as the card-payment count.
+            SQLstr = "Select ISNULL(Count(SSaleDan),0) From MS_SALE_MAIN Where SDanFlag=0 And ISNULL(SMoneyXYK,0)>0  And SSaleDate Between '" + StartDate + "' And '" + EndDate + "'";
             aAns = PDADemo.AppConfig.PublicGetStrBySQL(SQLstr, PDADemo.AppConfig.SYSCOMMAND2);
             if (aAns == "ERROR")
             {
@@ -210,9 +231,9 @@ namespace MIVIREL
                 InXYKCount = System.Convert.ToDouble(allsplits[0]);
             }
 
-            System.Double InSZKCount = 0.0;//刷卡笔数
-            // Counts bills with SMoneyXYK > 0. The result is shown as the card-payment count.
-            SQLstr = "Select ISNULL(Count(SSaleDan),0) From MS_SALE_MAIN Where SDanFlag=0 And ISNULL(SMoneyXYK,0)>0  And SSaleDate Between '" + StartDate + "' And '" + EndDate + "'";
+
+            System.Double InSZKCount = 0.0;//手机支付笔数
+            SQLstr = "Select Count(SSaleDan) From MS_SALE_MAIN Where SDanFlag=0 And ISNULL(SMoneySZK,0)>0  And SSaleDate Between '" + StartDate + "' And '" + EndDate + "'";
             aAns = PDADemo.AppConfig.PublicGetStrBySQL(SQLstr, PDADemo.AppConfig.SYSCOMMAND2);
             if (aAns == "ERROR")
             {
@@ -230,27 +251,6 @@ namespace MIVIREL
             {
                 InSZKCount = System.Convert.ToDouble(allsplits[0]);
             }
-
-
-            System.Double InSZKCount1 = 0.0;//手机支付笔数
-            SQLstr = "Select Count(SSaleDan) From MS_SALE_MAIN Where SDanFlag=0 And ISNULL(SMoneySZK,0)>0  And SSaleDate Between '" + StartDate + "' And '" + EndDate + "'";
-            aAns = PDADemo.AppConfig.PublicGetStrBySQL(SQLstr, PDADemo.AppConfig.SYSCOMMAND2);
-            if (aAns == "ERROR")
-            {
-                System.Windows.Forms.MessageBox.Show("数据查询出错");
-                return;
-            }
-            allcode = aAns;
-            allsplits = allcode.Split('|');
-            allsplits_c = allsplits.Length;
-            if (allsplits_c < 1)
-            {
-                InSZKCount1 = 0;
-            }
-            else
-            {
-                InSZKCount1 = System.Convert.ToDouble(allsplits[0]);
-            }
             // OutMoney is added to both the takings and the cash figure, not subtracted. Cash
             // subtracts the overpayment, so 100 cash on a 95 bill with no refunds shows 95. The
             // non-cash figure gets no such adjustment.
@@ -260,10 +260,10 @@ namespace MIVIREL
                 + "]\n销售共[" + string.Format("{0:0}", InZDCount)
                 + "]张\n销售金额共[" + string.Format("{0:0.00}", (OldHejiMoney))
                 + "]\n实收营业额[" + string.Format("{0:0.00}", (InSuccesMoney + OutMoney))
-                + "]\n共刷卡支付[" + string.Format("{0:0}", InSZKCount)
-                + "]次\n签单支付[" + string.Format("{0:0}", InXYKCount)
-                + "]次\n手机支付[" + string.Format("{0:0}", InSZKCount1)
-                + "]次\n\n现金支付累计[" + string.Format("{0:0.00}", (InXJ + OutMoney - dblSSaleZheMoney))
+                + "]\n共刷卡支付[" + string.Format("{0:0}", InXYKCount)
+                + "]次\n签单支付[" + string.Format("{0:0}", InJJKCount)
+                + "]次\n手机支付[" + string.Format("{0:0}", InSZKCount)
+                + "]次\n\n现金支付累计[" + string.Format("{0:0.00}", (InXJ + OutMoney - OverpaidMoney))
                 + "]\n非现金支付累计[" + string.Format("{0:0.00}", (InJJK + InXYK + InSZK))
                 + "]\n刷卡支付款[" + string.Format("{0:0.00}", InXYK)
                 + "]\n手机支付款[" + string.Format("{0:0.00}", InSZK)
@@ -334,9 +334,9 @@ namespace MIVIREL
         private void gradientButton2_Click(object sender, System.EventArgs e)
         {
             //签单情况查询
-            System.Double danMonty = 0.0;//单据金额
+            System.Double danMoney = 0.0;//单据金额
             System.Double yifu = 0.0;//已付金额
-            System.Double shanhqian = 0.0;//尚欠金额
+            System.Double shangqian = 0.0;//尚欠金额
 
             System.String allcode = "";
             System.String[] allsplits = null;
@@ -362,10 +362,10 @@ namespace MIVIREL
                 System.Windows.Forms.MessageBox.Show("数据查询出错");
                 return;
             }
-            danMonty = System.Convert.ToDouble(allsplits[0]);
+            danMoney = System.Convert.ToDouble(allsplits[0]);
             yifu = System.Convert.ToDouble(allsplits[1]);
-            shanhqian = System.Convert.ToDouble(allsplits[2]);
-            System.String tmp = "单据金额：" + string.Format("{0:0.00}", danMonty) + "\n已付金额：" + string.Format("{0:0.00}", yifu) + "\n尚欠金额：" + string.Format("{0:0.00}", shanhqian);
+            shangqian = System.Convert.ToDouble(allsplits[2]);
+            System.String tmp = "单据金额：" + string.Format("{0:0.00}", danMoney) + "\n已付金额：" + string.Format("{0:0.00}", yifu) + "\n尚欠金额：" + string.Format("{0:0.00}", shangqian);
             System.Windows.Forms.MessageBox.Show(tmp);
         }
 

@@ -69,7 +69,7 @@ namespace MIVIREL
 
                     // Any read during a scan resets scanCount, so the timer's ten-tick limit
                     // counts from the last barcode rather than from the start of the scan.
-                    Action<string> Action = (barcode) =>
+                    Action<string> action = (barcode) =>
                     {
                         if (isScaning)
                             scanCount = 0;
@@ -79,7 +79,7 @@ namespace MIVIREL
                     // The first byte of the message is taken as the barcode length and the text
                     // starts at offset 2; BeginInvoke hands it to the UI thread, since textBarcode
                     // and the list view may only be touched there.
-                    this.BeginInvoke(Action, Encoding.ASCII.GetString(read_buffer, 2, read_buffer[0]));
+                    this.BeginInvoke(action, Encoding.ASCII.GetString(read_buffer, 2, read_buffer[0]));
                 }
             }
         }
@@ -150,29 +150,29 @@ namespace MIVIREL
             int i = dcc.Count;
             for (int j = 0; j < i; j++)
             {
-                DataGridTextBoxColumn dgTime = new DataGridTextBoxColumn();
-                dgTime.MappingName = MaindsPropForm.Tables[0].Columns[j].ColumnName;
+                DataGridTextBoxColumn dgColumn = new DataGridTextBoxColumn();
+                dgColumn.MappingName = MaindsPropForm.Tables[0].Columns[j].ColumnName;
 
                 switch (j)
                 {
 
                     case 0:
-                        dgTime.HeaderText = " 离售单号 ";
-                        dgTime.Width = 130;
+                        dgColumn.HeaderText = " 离售单号 ";
+                        dgColumn.Width = 130;
                         break;
                     case 1:
-                        dgTime.HeaderText = " 离售日期 ";
-                        dgTime.Width = 130;
+                        dgColumn.HeaderText = " 离售日期 ";
+                        dgColumn.Width = 130;
                         break;
                     case 2:
-                        dgTime.HeaderText = " 离售小计 ";
-                        dgTime.Width = 70;
+                        dgColumn.HeaderText = " 离售小计 ";
+                        dgColumn.Width = 70;
                         break;
                 }
-                dgTime.NullText = "";
+                dgColumn.NullText = "";
                 // Format "F" is applied to every column, though it only changes the numeric total.
-                dgTime.Format = "F";
-                dgt.GridColumnStyles.Add(dgTime);
+                dgColumn.Format = "F";
+                dgt.GridColumnStyles.Add(dgColumn);
             }
             dataGrid1.TableStyles.Add(dgt);
         }
@@ -215,21 +215,21 @@ namespace MIVIREL
             if (MaindsPropForm != null)
                 this.dataGrid1.DataSource = MaindsPropForm.Tables["LxSaleTable"];
 
-            double filldouble = 0;
+            double SumMoney = 0;
             string SQLStr = "Select Sum(CURRMONEY) As SumMoney From CJQ_SALETABLE ";
             SQLiteDataReader sdr = SqliteHelper.ExecuteReader(SQLStr, null);
             if (sdr != null && sdr.Read())
             {
-                if (sdr["SumMoney"].ToString().Length < 1) filldouble = 0;
-                else filldouble = Convert.ToDouble(sdr["SumMoney"].ToString().Trim());
+                if (sdr["SumMoney"].ToString().Length < 1) SumMoney = 0;
+                else SumMoney = Convert.ToDouble(sdr["SumMoney"].ToString().Trim());
 
             }
             else
             {
-                filldouble = 0;
+                SumMoney = 0;
             }
             sdr.Close();
-            label6.Text = "合计：" + filldouble.ToString();
+            label6.Text = "合计：" + SumMoney.ToString();
         }
         /// <summary>
         /// The Limit 1 query exists only to get the column names, so the table style can be built
@@ -398,20 +398,20 @@ namespace MIVIREL
             double CurrPrice = Convert.ToDouble(textBox21.Text.Trim());
             SQLStr = "Select * From CJQ_SALETABLE Where CURRDANCODE='" + SqlText(CurrGetDanCode) + "' And GBarcode='" + SqlText(BarcodeInfo) + "'";
             SQLiteDataReader sdr = SqliteHelper.ExecuteReader(SQLStr, null);
-            double Tempdoubel = CurrCount * CurrPrice;
+            double CurrMoney = CurrCount * CurrPrice;
             if (sdr != null && sdr.Read())
             {
-                SQLStr = "Update CJQ_SALETABLE Set CURRCOUNT=CURRCOUNT+" + CurrCount.ToString() + " ,CURRPRICE=" + CurrPrice.ToString() + ",CURRMONEY=CURRMONEY+" + Tempdoubel.ToString() + ",CURRDATE='" + String.Format("{0:yyyy-MM-dd}", DateTime.Now) + "' Where CURRDANCODE='" + SqlText(CurrGetDanCode) + "' And GBarcode='" + SqlText(BarcodeInfo) + "'";
+                SQLStr = "Update CJQ_SALETABLE Set CURRCOUNT=CURRCOUNT+" + CurrCount.ToString() + " ,CURRPRICE=" + CurrPrice.ToString() + ",CURRMONEY=CURRMONEY+" + CurrMoney.ToString() + ",CURRDATE='" + String.Format("{0:yyyy-MM-dd}", DateTime.Now) + "' Where CURRDANCODE='" + SqlText(CurrGetDanCode) + "' And GBarcode='" + SqlText(BarcodeInfo) + "'";
             }
             else
             {
-                SQLStr = "Insert Into CJQ_SALETABLE(GBARCODE,CURRCOUNT,CURRPRICE,CURRMONEY,CURRDANCODE,LxORDERNUM,CURRDATE)Values('" + SqlText(BarcodeInfo) + "'," + CurrCount.ToString() + "," + CurrPrice.ToString() + "," + String.Format("{0:0.00}", Tempdoubel) + ",'" + SqlText(CurrGetDanCode) + "'," + MaxOrder + ",'" + String.Format("{0:yyyy-MM-dd}", DateTime.Now) + "')";
+                SQLStr = "Insert Into CJQ_SALETABLE(GBARCODE,CURRCOUNT,CURRPRICE,CURRMONEY,CURRDANCODE,LxORDERNUM,CURRDATE)Values('" + SqlText(BarcodeInfo) + "'," + CurrCount.ToString() + "," + CurrPrice.ToString() + "," + String.Format("{0:0.00}", CurrMoney) + ",'" + SqlText(CurrGetDanCode) + "'," + MaxOrder + ",'" + String.Format("{0:yyyy-MM-dd}", DateTime.Now) + "')";
             }
             sdr.Close();
             SqliteHelper.ExecuteNonQuery(SQLStr, null);
             // The running total is held in single precision, so large sums can lose cents against
             // the stored money; reopening an order reloads the exact sum from the table.
-            CurrGoodMoney = (Convert.ToSingle(CurrGoodMoney) + Convert.ToSingle(Tempdoubel)).ToString();
+            CurrGoodMoney = (Convert.ToSingle(CurrGoodMoney) + Convert.ToSingle(CurrMoney)).ToString();
             label1.Text = "合计：" + CurrGoodMoney;
             textBarcode.Text = "";
             textBox21.Text = "";
@@ -459,7 +459,7 @@ namespace MIVIREL
         /// Allows digits, one dot and backspace. Enter is blocked from the text, yet the callers
         /// still read e.KeyChar == 13 after this returns.
         /// </summary>
-        public void moneycheck(KeyPressEventArgs e, TextBox TextBox)
+        public void moneycheck(KeyPressEventArgs e, TextBox textBox)
         {
             // 允许输入数字、小数点、退格
             if (Char.IsNumber(e.KeyChar) || e.KeyChar == 46 || e.KeyChar == 8)
@@ -468,9 +468,9 @@ namespace MIVIREL
 
                 // 不能超过一个小数点
                 int dotnum = 0;
-                for (int i = 0; i < TextBox.Text.Length; i++)
+                for (int i = 0; i < textBox.Text.Length; i++)
                 {
-                    if (TextBox.Text[i] == '.')
+                    if (textBox.Text[i] == '.')
                     {
                         dotnum++;
                     }
@@ -582,12 +582,12 @@ namespace MIVIREL
 
         private void gradientButton4_Click(object sender, EventArgs e)
         {
-            TFormOfJieZhang Form = new TFormOfJieZhang();
-            Form.PassPrice = CurrGoodMoney;
-            Form.ShowDialog();
+            TFormOfJieZhang frmJieZhang = new TFormOfJieZhang();
+            frmJieZhang.PassPrice = CurrGoodMoney;
+            frmJieZhang.ShowDialog();
             // BackInt of 0 is taken as a cancelled checkout; any other value returns to the list
             // and reloads it.
-            if (Form.BackInt == 0)
+            if (frmJieZhang.BackInt == 0)
             {
                 return;
             }
@@ -647,7 +647,7 @@ namespace MIVIREL
             }
         }
 
-        private void t(string barcode)
+        private void OnBarcodeScanned(string barcode)
         {
             if (isScaning)
                 scanCount = 0;

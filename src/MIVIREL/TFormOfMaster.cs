@@ -617,10 +617,10 @@ namespace MIVIREL
             {
                 return;
             }
-            string guid = dataGrid1[selectRow, 0].ToString();
+            string dbid = dataGrid1[selectRow, 0].ToString();
             // The delete is limited to the current order as well as the DBID, so a stale grid
             // cannot remove another order's line.
-            string sqlstr = "Delete From CJQ_DIANBUDAN Where DBDDANCODE='" + SqlText(CurrDanCode) + "' And DBID=" + guid.Trim();
+            string sqlstr = "Delete From CJQ_DIANBUDAN Where DBDDANCODE='" + SqlText(CurrDanCode) + "' And DBID=" + dbid.Trim();
             SqliteHelper.ExecuteNonQuery(sqlstr, null);
             RefreshGridData();
         }

@@ -254,16 +254,16 @@ namespace MIVIREL
 
                 m_webReq.AddRange(0);
 
-                System.Net.HttpWebResponse strem = (System.Net.HttpWebResponse)m_webReq.GetResponse();
-                System.IO.Stream get = strem.GetResponseStream();
+                System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)m_webReq.GetResponse();
+                System.IO.Stream responseStream = response.GetResponseStream();
                 SetPogBarValue();
 
-                m_lReqLen = strem.ContentLength;
+                m_lReqLen = response.ContentLength;
 
                 if (m_lReqLen > 0)
                 {
                     byte[] by1 = new byte[m_lReqLen > buffersize ? buffersize : m_lReqLen];
-                    uint readlen = (uint)get.Read(by1, 0, by1.Length);//第一次接收
+                    uint readlen = (uint)responseStream.Read(by1, 0, by1.Length);//第一次接收
                     uint nTempReadLen = readlen;
                     m_nReadLen = nTempReadLen;
 
@@ -276,7 +276,7 @@ namespace MIVIREL
                     while (nTempReadLen != m_lReqLen)
                     {
                         nCount++;
-                        readlen = (uint)get.Read(by1, 0, (m_lReqLen - nTempReadLen) > by1.Length ? by1.Length : ((int)(m_lReqLen - nTempReadLen)));
+                        readlen = (uint)responseStream.Read(by1, 0, (m_lReqLen - nTempReadLen) > by1.Length ? by1.Length : ((int)(m_lReqLen - nTempReadLen)));
                         nTempReadLen += readlen;
                         m_nReadLen = nTempReadLen;
                         if (readlen == 0)
@@ -317,10 +317,10 @@ namespace MIVIREL
                 }
 
 
-                get.Close();
+                responseStream.Close();
 
 
-                strem.Close();
+                response.Close();
 
                 // A download that broke off, or came without a length, leaves the database as it was.
                 if (complete)
@@ -388,16 +388,16 @@ namespace MIVIREL
 
                 m_webReq.AddRange(0);
 
-                System.Net.HttpWebResponse strem = (System.Net.HttpWebResponse)m_webReq.GetResponse();
-                System.IO.Stream get = strem.GetResponseStream();
+                System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)m_webReq.GetResponse();
+                System.IO.Stream responseStream = response.GetResponseStream();
                 SetPogBarValue();
 
-                m_lReqLen = strem.ContentLength;
+                m_lReqLen = response.ContentLength;
 
                 if (m_lReqLen > 0)
                 {
                     byte[] by1 = new byte[m_lReqLen > buffersize ? buffersize : m_lReqLen];
-                    uint readlen = (uint)get.Read(by1, 0, by1.Length);//第一次接收
+                    uint readlen = (uint)responseStream.Read(by1, 0, by1.Length);//第一次接收
                     uint nTempReadLen = readlen;
                     m_nReadLen = nTempReadLen;
 
@@ -410,7 +410,7 @@ namespace MIVIREL
                     while (nTempReadLen != m_lReqLen)
                     {
                         nCount++;
-                        readlen = (uint)get.Read(by1, 0, (m_lReqLen - nTempReadLen) > by1.Length ? by1.Length : ((int)(m_lReqLen - nTempReadLen)));
+                        readlen = (uint)responseStream.Read(by1, 0, (m_lReqLen - nTempReadLen) > by1.Length ? by1.Length : ((int)(m_lReqLen - nTempReadLen)));
                         nTempReadLen += readlen;
                         m_nReadLen = nTempReadLen;
                         if (readlen == 0)
@@ -451,10 +451,10 @@ namespace MIVIREL
                 }
 
 
-                get.Close();
+                responseStream.Close();
 
 
-                strem.Close();
+                response.Close();
 
                 // Only a whole template replaces AGT_PRINT.db.
                 if (complete)

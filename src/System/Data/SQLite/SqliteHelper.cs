@@ -114,10 +114,10 @@ namespace System.Data.SQLite
 
                     OpenSqlConnection();
                     PrepareCommand(cmd, cmdText, cmdParams);
-                    object obj2 = cmd.ExecuteScalar();
+                    object result = cmd.ExecuteScalar();
                     cmd.Parameters.Clear();
                     cmd.Dispose();
-                    return obj2;
+                    return result;
                 }
             }
             catch (Exception exp)
